@@ -1,0 +1,72 @@
+using System.Runtime.InteropServices;
+using UnityEngine;
+
+public class GotoWebsite : MonoBehaviour
+{
+	private static AndroidJavaObject nerdSocialObject;
+
+	private AndroidJavaObject currentActivity;
+
+	private AndroidJavaObject nerdAndroidPlugin;
+
+	[DllImport("__Internal")]
+	private static extern void _VisitWebpage(string _site);
+
+	[DllImport("__Internal")]
+	private static extern void _ShowAlert(string _msg);
+
+	[DllImport("__Internal")]
+	private static extern void _RateUs(string id);
+
+	/// <summary>
+	/// Opens this game's own store page so the player can rate it.
+	/// </summary>
+	public void Rate()
+	{
+		CrossPromo_RateUs("972438779", "com.Nerd.HopHopNinja", "com.Nerd.HopHopNinja");
+	}
+
+	public void SocialMedia(string _site)
+	{
+		// The local is always null on entry, so a new UnityPlayer class handle is made on every
+		// call.
+		AndroidJavaClass @static = null;
+		if (@static == null)
+		{
+			@static = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		}
+		// The activity and plugin objects are cached per component, so later calls reuse them.
+		if (currentActivity == null)
+		{
+			currentActivity = @static.GetStatic<AndroidJavaObject>("currentActivity");
+		}
+		if (nerdAndroidPlugin == null)
+		{
+			nerdAndroidPlugin = new AndroidJavaObject("com.Nerd.NerdAndroidPlugin.NerdAndroidPlugin", currentActivity);
+		}
+		// The social object is static, so it is shared by every GotoWebsite instance.
+		if (nerdSocialObject == null)
+		{
+			nerdSocialObject = new AndroidJavaObject("com.Nerd.NerdAndroidPlugin.Social");
+		}
+		nerdSocialObject.CallStatic("OpenNerdSocialPage", _site);
+	}
+
+	/// <summary>
+	/// As with the promo download, only the Google Play bundle id is used to build both links.
+	/// </summary>
+	public static void CrossPromo_RateUs(string iOSappId, string GooglePlayBundleId, string AmazonBundleId)
+	{
+		string text = GooglePlayBundleId;
+		string url = "market://details?id=" + text;
+		string url2 = "http://play.google.com/store/apps/details?id=" + text;
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		{
+			AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+			using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.nerd.androidpnp.SaveSS"))
+			{
+				androidJavaClass2.CallStatic("RateUs", @static, url, url2);
+			}
+		}
+	}
+}
