@@ -46,7 +46,10 @@ public static class Program
                 Host.Trigger(next.platformRight.GetComponent<Collider2D>(), trash);
                 break;
             case "enemy":
-                Host.Trigger(player, UnityEngine.Object.FindObjectsOfType<Collider2D>().Where(c => c.CompareTag("enemy1")).OrderBy(c => c.transform.position.y).First());
+                // None stands below firstSamuraiYPos, so early on there may be none to hit.
+                Collider2D samurai = UnityEngine.Object.FindObjectsOfType<Collider2D>().Where(c => c.CompareTag("enemy1")).OrderBy(c => c.transform.position.y).FirstOrDefault();
+                if (samurai != null)
+                    Host.Trigger(player, samurai);
                 break;
             case "platform":
                 Host.Trigger(player, next.platformLeft.GetComponent<Collider2D>());

@@ -35,9 +35,13 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Console.SetOut(log);
+        if (!booted)
+            Boot();
         Host.Reset();
-        if (booted)
-            return;
+    }
+
+    private static void Boot()
+    {
         booted = true;
         Host.AddScene("Boot", 0, () =>
         {

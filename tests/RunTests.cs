@@ -32,9 +32,13 @@ public class RunTests : GameTest
         Assert.InRange(int.Parse(player.GetComponent<SpriteRenderer>().sprite.name), 3, 7);
         Assert.True(samurai == null);
 
+        Vector3 camera = Camera.main.transform.position;
         Play("platform");
         Assert.True(player.dead);
         Assert.Contains("plays punch", Log);
+        Assert.NotEqual(camera, Camera.main.transform.position);
+        Host.Run(0.5f);
+        Assert.Equal(camera, Camera.main.transform.position);
     }
 
     [Fact]
