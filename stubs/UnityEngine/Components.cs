@@ -57,10 +57,7 @@ namespace UnityEngine
         public void AddForce(Vector2 force) { }
     }
 
-    public class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-    }
+    public class Collider2D : Behaviour { }
 
     public class BoxCollider2D : Collider2D { }
 }

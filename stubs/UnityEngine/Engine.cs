@@ -72,12 +72,10 @@ namespace UnityEngine
                         c.awoken = true;
                         Send(c, "Awake");
                     }
-                    Behaviour b = c as Behaviour;
-                    bool on = b != null && !b.destroyed && active && b.enabled && b.awoken;
-                    if (b != null && !b.destroyed && on != b.enableCalled)
+                    if (c is Behaviour b && !b.destroyed && b.enableCalled != (active && b.enabled && b.awoken))
                     {
-                        b.enableCalled = on;
-                        Send(b, on ? "OnEnable" : "OnDisable");
+                        b.enableCalled = !b.enableCalled;
+                        Send(b, b.enableCalled ? "OnEnable" : "OnDisable");
                     }
                 }
             }
@@ -221,9 +219,8 @@ namespace UnityEngine
 
         internal static void Frame()
         {
-            Time.frameCount++;
-            Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            // A frame lasts one fixed step of real time.
+            Time.time += Time.fixedDeltaTime * Time.timeScale;
 
             foreach (MonoBehaviour b in Live())
             {

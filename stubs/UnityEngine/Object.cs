@@ -162,10 +162,7 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return Host.Asset<T>(typeof(T).Name, null); }
-    }
+    public class ScriptableObject : Object { }
 
     public class Transform : Component
     {
