@@ -85,6 +85,33 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void BackgroundObjectsCrossTheScreenAndGoAfterTheirLifetime()
+    {
+        Load(() =>
+        {
+            backgroundObjects background = Make("Background Objects").AddComponent<backgroundObjects>();
+            Host.Set(background, "instantiateLeft", Make("Left").transform);
+            Host.Set(background, "instantiateRight", Make("Right").transform);
+            Named<Transform>("Left").position = new Vector3(-5, 0, 0);
+            Named<Transform>("Right").position = new Vector3(5, 0, 0);
+            foreach (string field in new[] { "ninjaStar1", "ninjaStar2", "Obj1", "Obj2", "Obj3", "Obj4", "Obj5", "Obj6" })
+            {
+                GameObject prefab = Host.Prefab(field);
+                prefab.AddComponent<Rigidbody2D>();
+                Host.Set(background, field, prefab);
+            }
+        });
+        Host.Run(0.1f);
+        Rigidbody2D flying = Assert.Single(Object.FindObjectsOfType<Rigidbody2D>());
+        float direction = System.Math.Sign(flying.velocity.x);
+        Assert.Equal(6f, flying.velocity.x * direction);
+        Assert.Equal(-500f * direction, flying.angularVelocity);
+        Assert.Equal(-5f * direction, flying.transform.position.x);
+        Host.Run(2.5f);
+        Assert.True(flying == null);
+    }
+
+    [Fact]
     public void ObstaclesSpawnSevenApartUpToTheirMaximumAndAgainWhenTrashed()
     {
         LoadGame();
