@@ -207,7 +207,7 @@ namespace UnityEngine
 
         private static MonoBehaviour[] Live()
         {
-            return objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+            return Find(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToArray();
         }
 
         private static void Call(string message, Func<MonoBehaviour, bool> ready)
@@ -260,8 +260,7 @@ namespace UnityEngine
                     doomed.Remove(d);
                     Destroy(d.Key, 0);
                 }
-            Input.touches = new Touch[0];
-            Input.mouseDown = new bool[3];
+            Input.Clear();
         }
     }
 }

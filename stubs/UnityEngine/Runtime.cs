@@ -48,6 +48,12 @@ namespace UnityEngine
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
+
+        internal static void Clear()
+        {
+            touches = new Touch[0];
+            mouseDown = new bool[3];
+        }
     }
 
     public enum RuntimePlatform { WindowsEditor, WindowsPlayer, Android }
