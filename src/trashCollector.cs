@@ -27,6 +27,8 @@ public class trashCollector : MonoBehaviour
         jumpControl2 player = trigEnter.GetComponent<jumpControl2>();
         if (player != null)
         {
+            //a fallen player jumps no more
+            player.dead = true;
             gameOver.ShowInterstitial(player.score, OnPlayerDeath);
         }
     }

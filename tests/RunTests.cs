@@ -145,6 +145,9 @@ public class RunTests : GameTest
         Assert.False(Find<cameraFollow2>().enabled);
         Assert.Contains("Unity Analytics: Score Score=1", Log);
         Assert.Contains("Social: score 1 on LEADERBOARD_ID_PLACEHOLDER", Log);
+        // The fallen player is dead: a tap plays no jump.
+        Play("L");
+        Assert.DoesNotContain("plays jump", Log);
 
         Host.Run(1f);
         Assert.Equal(Vector2.zero, Named<RectTransform>("gameOverPanel").anchoredPosition);
@@ -157,18 +160,24 @@ public class RunTests : GameTest
     {
         LoadGame();
         gameOverScreen screen = Find<gameOverScreen>();
+        // The first new high score reports tip top before the sign-in: refused, so it is not saved.
+        screen.ShowGameOverScreen(10);
+        Assert.Matches(@"TIP_TOP_SAMURAI_ID_PLACEHOLDER refused[\s\S]*user signed in[\s\S]*score 10 on LEADERBOARD", Log);
+        Assert.Equal(0, PlayerPrefs.GetInt("tipTopAchievement"));
+
         foreach ((int score, string label) in new[] { (9, "label 0"), (10, "label 1"), (118, "label 8"), (119, "label 9") })
         {
             screen.ShowGameOverScreen(score);
             Assert.Equal(label, Named<Image>("Label").sprite.name);
         }
+        Assert.Equal(2, Count(Log, "TIP_TOP_SAMURAI_ID_PLACEHOLDER"));
         Assert.Equal(1, PlayerPrefs.GetInt("tipTopAchievement"));
         Assert.Equal(0, PlayerPrefs.GetInt("dragonAchievement"));
 
         screen.ShowGameOverScreen(119);
         Assert.Equal(1, Count(Log, "Social: score 119"));
         Assert.Equal(119, PlayerPrefs.GetInt("highScore"));
-        Assert.Equal(9 + 10 + 118 + 119 + 119, PlayerPrefs.GetInt("allTime"));
+        Assert.Equal(10 + 9 + 10 + 118 + 119 + 119, PlayerPrefs.GetInt("allTime"));
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's bridges (not the engine itself): the Android device, whose calls
-// are only logged; the engine's local social platform, offline; and Unity Analytics, whose events
-// are kept and logged, never sent.
+// are only logged; the engine's local social platform, offline, whose reports succeed only while
+// signed in; and Unity Analytics, whose events are logged, never sent.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,17 +41,17 @@ namespace UnityEngine
 
     public static class Social
     {
-        public static ILocalUser localUser { get; } = new LocalUser();
-        internal static readonly List<string> reports = new List<string>();
+        public static ILocalUser localUser { get; internal set; } = new LocalUser();
 
         public static void ReportScore(long score, string board, Action<bool> callback) { Report("score " + score + " on " + board, callback); }
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Report("progress " + progress + " on " + achievementID, callback); }
 
+        // A report succeeds only while the local user is signed in.
         private static void Report(string report, Action<bool> callback)
         {
-            reports.Add(report);
-            Debug.Log("Social: " + report);
-            callback?.Invoke(true);
+            bool success = localUser.authenticated;
+            Debug.Log("Social: " + report + (success ? "" : " refused, not signed in"));
+            callback?.Invoke(success);
         }
     }
 }
@@ -81,7 +81,6 @@ namespace UnityEngine.Analytics
 {
     public static class Analytics
     {
-        private static readonly List<string> events = new List<string>();
         public static bool enabled { get; set; }
 
         public static void CustomEvent(string customEventName) { CustomEvent(customEventName, new Dictionary<string, object>()); }
@@ -89,10 +88,10 @@ namespace UnityEngine.Analytics
         public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             string e = customEventName + string.Concat(eventData.Select(p => " " + p.Key + "=" + p.Value));
-            events.Add(e);
             Debug.Log("Unity Analytics: " + e);
         }
 
-        public static void FlushEvents() { events.Clear(); }
+        // Events are logged as they come, so there is nothing left to send.
+        public static void FlushEvents() { }
     }
 }
