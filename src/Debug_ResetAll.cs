@@ -5,6 +5,9 @@ public class Debug_ResetAll : MonoBehaviour
 {
     public void Reset()
     {
+        // Unity also sends Reset in the editor when the component is added or reset; only play wipes.
+        if (!Application.isPlaying)
+            return;
         PlayerPrefs.DeleteAll();
 
         Scene scene = SceneManager.GetActiveScene();

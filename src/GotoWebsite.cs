@@ -29,7 +29,7 @@ public class GotoWebsite : MonoBehaviour
 	public void SocialMedia(string _site)
 	{
 		// The local is always null on entry, so a new UnityPlayer class handle is made on every
-		// call.
+		// call and disposed once the activity is read.
 		AndroidJavaClass @static = null;
 		if (@static == null)
 		{
@@ -40,6 +40,7 @@ public class GotoWebsite : MonoBehaviour
 		{
 			currentActivity = @static.GetStatic<AndroidJavaObject>("currentActivity");
 		}
+		@static.Dispose();
 		if (nerdAndroidPlugin == null)
 		{
 			nerdAndroidPlugin = new AndroidJavaObject("com.Nerd.NerdAndroidPlugin.NerdAndroidPlugin", currentActivity);
@@ -62,7 +63,7 @@ public class GotoWebsite : MonoBehaviour
 		string url2 = "http://play.google.com/store/apps/details?id=" + text;
 		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
 			using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.nerd.androidpnp.SaveSS"))
 			{
 				androidJavaClass2.CallStatic("RateUs", @static, url, url2);

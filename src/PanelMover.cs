@@ -52,5 +52,7 @@ public class PanelMover : MonoBehaviour
             frames++;
             yield return new WaitForEndOfFrame();
         }
+        // A step count that is not whole ends short of 1, so the panel lands on its target here.
+        panel.anchoredPosition = targetPos;
     }
 }

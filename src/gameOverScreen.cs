@@ -137,7 +137,7 @@ public class gameOverScreen : MonoBehaviour
         string urlToStore = "http://play.google.com/store/apps/details?id=" + packageName;
         // The using blocks dispose the Java references once the native RateUs call returns.
         using (AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            AndroidJavaObject unityContext = unity.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaObject unityContext = unity.GetStatic<AndroidJavaObject>("currentActivity");
 
             using (AndroidJavaClass rateUS = new AndroidJavaClass("com.nerd.androidpnp.SaveSS")) {
                 print("attempting to run native code: Rate us");

@@ -507,9 +507,9 @@ public class jumpControl2 : MonoBehaviour
         //checking the left-right edges
         if (transform.position.x < cameraBounds.x || transform.position.x > cameraBounds.y)
         {
-            // Mirroring the horizontal velocity past either edge sends the character back inward.
+            // Past either edge the horizontal velocity points back inward, even while still outside.
             Vector2 newVelocity = rigidBody.velocity;
-            newVelocity.x *= -1;
+            newVelocity.x = Mathf.Abs(newVelocity.x) * (transform.position.x < cameraBounds.x ? 1 : -1);
             rigidBody.velocity = newVelocity;
         }
     }

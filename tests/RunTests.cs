@@ -64,6 +64,9 @@ public class RunTests : GameTest
         rigidBody.velocity = new Vector2(2, 0);
         Host.Frame();
         Assert.Equal(-2f, rigidBody.velocity.x);
+        // Still outside on the next frame, it keeps heading inward.
+        Host.Frame();
+        Assert.Equal(-2f, rigidBody.velocity.x);
 
         Play("platform", "platform", "L");
         Assert.Equal(1, Count(Log, "plays punch"));

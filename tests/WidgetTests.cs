@@ -27,7 +27,7 @@ public class WidgetTests : GameTest
         {
             Label("High Score").gameObject.AddComponent<DisplayHighscore>();
             Label("Hops").gameObject.AddComponent<DisplayAllTimeHops>();
-            Add<PanelMover>(Make("Panel", typeof(RectTransform)), "offscreenPos", new Vector2(0, 500));
+            Add<PanelMover>(Make("Panel", typeof(RectTransform)), "offscreenPos", new Vector2(0, 500), "moveTime", 0.25f);
             Make("Pulse", typeof(RectTransform), typeof(pulse));
             Add<endScreenSamurai>(Make("Samurai", typeof(Image)), "animFrames", Enumerable.Range(0, 9).Select(i => new Sprite()).ToArray());
         });

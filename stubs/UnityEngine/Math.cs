@@ -58,6 +58,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Sin(float f) { return (float)System.Math.Sin(f); }
+        public static float Abs(float f) { return System.Math.Abs(f); }
         public static float Clamp01(float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 

@@ -63,6 +63,7 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string version { get { return "1.0"; } }
+        public static bool isPlaying { get { return true; } }
         public static string productName { get { return "Game"; } }
     }
 
