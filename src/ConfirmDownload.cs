@@ -32,15 +32,14 @@ public class ConfirmDownload : MonoBehaviour
 		icons[i].SetActive(true);
 		title.text = titles[i];
 		AnalyticsManager.LogClick("MGBN - Opened " + titles[currentIndex] + " Confirmation Panel");
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 
 	private void ClearIcons()
 	{
-		GameObject[] array = icons;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject icon in icons)
 		{
-			gameObject.SetActive(false);
+			icon.SetActive(false);
 		}
 	}
 
@@ -49,7 +48,7 @@ public class ConfirmDownload : MonoBehaviour
 	/// </summary>
 	public void Confirm()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		AnalyticsManager.LogClick("MGBN - Opened " + titles[currentIndex] + " Store Page");
 		OpenIndex(currentIndex);
 	}
@@ -90,18 +89,17 @@ public class ConfirmDownload : MonoBehaviour
 	/// </summary>
 	public static void CrossPromo_DownloadGame(string iOS_appId, string GooglePlay_appID, string Amazon_appID)
 	{
-		string text = GooglePlay_appID;
 		// The market link targets the store app, and the https-less web link is passed alongside
 		// it for the plugin to fall back on.
-		string url = "market://details?id=" + text;
-		string url2 = "http://play.google.com/store/apps/details?id=" + text;
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		string urlToMarket = "market://details?id=" + GooglePlay_appID;
+		string urlToStore = "http://play.google.com/store/apps/details?id=" + GooglePlay_appID;
+		using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
 			// The Android plugin needs the current activity to launch the store intent.
-			AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-			using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.nerd.simpleplugin.SocialFunctions"))
+			AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+			using (AndroidJavaClass socialFunctions = new AndroidJavaClass("com.nerd.simpleplugin.SocialFunctions"))
 			{
-				androidJavaClass2.CallStatic("DownloadGame", @static, url, url2);
+				socialFunctions.CallStatic("DownloadGame", currentActivity, urlToMarket, urlToStore);
 			}
 		}
 	}

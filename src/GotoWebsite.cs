@@ -28,19 +28,14 @@ public class GotoWebsite : MonoBehaviour
 
 	public void SocialMedia(string _site)
 	{
-		// The local is always null on entry, so a new UnityPlayer class handle is made on every
-		// call and disposed once the activity is read.
-		AndroidJavaClass @static = null;
-		if (@static == null)
-		{
-			@static = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		}
+		// A new UnityPlayer class handle is made on every call and disposed once the activity is read.
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		// The activity and plugin objects are cached per component, so later calls reuse them.
 		if (currentActivity == null)
 		{
-			currentActivity = @static.GetStatic<AndroidJavaObject>("currentActivity");
+			currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		}
-		@static.Dispose();
+		unityPlayer.Dispose();
 		if (nerdAndroidPlugin == null)
 		{
 			nerdAndroidPlugin = new AndroidJavaObject("com.Nerd.NerdAndroidPlugin.NerdAndroidPlugin", currentActivity);
@@ -58,15 +53,14 @@ public class GotoWebsite : MonoBehaviour
 	/// </summary>
 	public static void CrossPromo_RateUs(string iOSappId, string GooglePlayBundleId, string AmazonBundleId)
 	{
-		string text = GooglePlayBundleId;
-		string url = "market://details?id=" + text;
-		string url2 = "http://play.google.com/store/apps/details?id=" + text;
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		string urlToMarket = "market://details?id=" + GooglePlayBundleId;
+		string urlToStore = "http://play.google.com/store/apps/details?id=" + GooglePlayBundleId;
+		using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-			using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.nerd.androidpnp.SaveSS"))
+			using AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+			using (AndroidJavaClass rateUS = new AndroidJavaClass("com.nerd.androidpnp.SaveSS"))
 			{
-				androidJavaClass2.CallStatic("RateUs", @static, url, url2);
+				rateUS.CallStatic("RateUs", currentActivity, urlToMarket, urlToStore);
 			}
 		}
 	}
