@@ -24,31 +24,31 @@ public class AudioSettings : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		menuSFX = Object.FindObjectOfType<menuSFX>().GetComponent<AudioSource>();
+		menuSFX = FindObjectOfType<menuSFX>().GetComponent<AudioSource>();
 
-		bool flag = PlayerPrefs.GetInt("musicOn", 1) == 1;
-		musicOn.enabled = flag;
-		musicOff.enabled = !flag;
+		bool musicIsOn = PlayerPrefs.GetInt("musicOn", 1) == 1;
+		musicOn.enabled = musicIsOn;
+		musicOff.enabled = !musicIsOn;
 
-		bool flag2 = PlayerPrefs.GetInt("SFXOn", 1) == 1;
-		soundOn.enabled = flag2;
-		soundOff.enabled = !flag2;
-		menuSFX.mute = !flag2;
+		bool soundIsOn = PlayerPrefs.GetInt("SFXOn", 1) == 1;
+		soundOn.enabled = soundIsOn;
+		soundOff.enabled = !soundIsOn;
+		menuSFX.mute = !soundIsOn;
 	}
 
 	public void SFXsettings()
 	{
-		int num = PlayerPrefs.GetInt("SFXOn", 1);
+		int sfxOn = PlayerPrefs.GetInt("SFXOn", 1);
 		// Flips the stored value, so any value other than 1 becomes 1.
-		num = ((num != 1) ? 1 : 0);
-		PlayerPrefs.SetInt("SFXOn", num);
+		sfxOn = sfxOn != 1 ? 1 : 0;
+		PlayerPrefs.SetInt("SFXOn", sfxOn);
 
-		bool flag = (num == 1);
-		soundOn.enabled = flag;
-		soundOff.enabled = !flag;
-		menuSFX.mute = !flag;
+		bool soundIsOn = sfxOn == 1;
+		soundOn.enabled = soundIsOn;
+		soundOff.enabled = !soundIsOn;
+		menuSFX.mute = !soundIsOn;
 
-		if (flag)
+		if (soundIsOn)
 		{
 			AnalyticsManager.LogClick("Settings - SFX Unmuted");
 		}
@@ -60,29 +60,29 @@ public class AudioSettings : MonoBehaviour
 
 	public void MusicSettings()
 	{
-		int num = PlayerPrefs.GetInt("musicOn", 1);
-		num = ((num != 1) ? 1 : 0);
+		int musicOnValue = PlayerPrefs.GetInt("musicOn", 1);
+		musicOnValue = musicOnValue != 1 ? 1 : 0;
 		// Clears deadDead on the second track before the saved value changes.
 		if (bgmManager.instance.BGM2)
 		{
 			bgmManager.instance.BGM2.GetComponent<bgmShuffle>().deadDead = false;
 		}
-		PlayerPrefs.SetInt("musicOn", num);
+		PlayerPrefs.SetInt("musicOn", musicOnValue);
 
-		bool flag = num == 1;
+		bool musicIsOn = musicOnValue == 1;
 		// Either track may be absent, so each is muted only if assigned.
 		if (bgmManager.instance.BGM)
 		{
-			bgmManager.instance.BGM.mute = !flag;
+			bgmManager.instance.BGM.mute = !musicIsOn;
 		}
 		if (bgmManager.instance.BGM2)
 		{
-			bgmManager.instance.BGM2.mute = !flag;
+			bgmManager.instance.BGM2.mute = !musicIsOn;
 		}
-		this.musicOn.enabled = flag;
-		this.musicOff.enabled = (!flag);
+		musicOn.enabled = musicIsOn;
+		musicOff.enabled = !musicIsOn;
 
-		if (flag)
+		if (musicIsOn)
 		{
 			AnalyticsManager.LogClick("Settings - Music Unmuted");
 		}

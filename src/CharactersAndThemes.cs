@@ -103,28 +103,28 @@ public class CharactersAndThemes : ScriptableObject
 	/// </summary>
 	private void Awake()
 	{
-		foreach (Character allCharacter in allCharacters)
+		foreach (Character character in allCharacters)
 		{
-			allCharacter.charactersAndThemes = this;
+			character.charactersAndThemes = this;
 		}
-		foreach (Theme allTheme in allThemes)
+		foreach (Theme theme in allThemes)
 		{
-			allTheme.charactersAndThemes = this;
+			theme.charactersAndThemes = this;
 		}
 		if (characterDictionary == null || characterDictionary.Count == 0)
 		{
 			characterDictionary = new Dictionary<string, Character>();
-			foreach (Character allCharacter2 in allCharacters)
+			foreach (Character character in allCharacters)
 			{
-				characterDictionary.Add(allCharacter2.name, allCharacter2);
+				characterDictionary.Add(character.name, character);
 			}
 		}
 		if (themeDictionary == null || themeDictionary.Count == 0)
 		{
 			themeDictionary = new Dictionary<string, Theme>();
-			foreach (Theme allTheme2 in allThemes)
+			foreach (Theme theme in allThemes)
 			{
-				themeDictionary.Add(allTheme2.name, allTheme2);
+				themeDictionary.Add(theme.name, theme);
 			}
 		}
 	}

@@ -64,10 +64,10 @@ public class gameOverScreen : MonoBehaviour
         SetHighScore(score);
 
         // allTime adds up the score of every run.
-        int score1 = PlayerPrefs.GetInt("allTime", 0);
-        score1 += score;
+        int allTime = PlayerPrefs.GetInt("allTime", 0);
+        allTime += score;
 
-        PlayerPrefs.SetInt("allTime", score1);
+        PlayerPrefs.SetInt("allTime", allTime);
 
         //this is used to stop the player from certain actions like jumping or refilling health
         OnPlayersDeath?.Invoke();
