@@ -94,7 +94,7 @@ public class CharacterStoreItem : MonoBehaviour
         }
 
         // Exactly one of the two panels is active at a time.
-        lockedPanel.SetActive(!(character.unlocked));
+        lockedPanel.SetActive(!character.unlocked);
 
         unlockedPanel.SetActive(character.unlocked);
     }
@@ -103,7 +103,7 @@ public class CharacterStoreItem : MonoBehaviour
     {
         if (character.unlocked) 
         {
-            Nerd.Analytics.AnalyticsManager.LogClick(("Store - " + character.name + " Selected"));
+            Nerd.Analytics.AnalyticsManager.LogClick("Store - " + character.name + " Selected");
             Select();
         }
 
@@ -122,13 +122,13 @@ public class CharacterStoreItem : MonoBehaviour
 
         if (character.price > totalHops) 
         {
-            Nerd.Analytics.AnalyticsManager.LogClick(("Store - " + character.name + " Attempted To Unlock"));
+            Nerd.Analytics.AnalyticsManager.LogClick("Store - " + character.name + " Attempted To Unlock");
             notEnoughHopsWiggle.Wiggle();
             return;
         }
 
         character.Unlock();
-        Nerd.Analytics.AnalyticsManager.LogClick(("Store - " + character.name + " Unlocked"));
+        Nerd.Analytics.AnalyticsManager.LogClick("Store - " + character.name + " Unlocked");
         // A successful unlock also selects the character.
         Select();
     }

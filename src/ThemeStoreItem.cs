@@ -91,7 +91,7 @@ public class ThemeStoreItem : MonoBehaviour
             displaySprite.color = Color.black;
         }
 
-        lockedPanel.SetActive(!(theme.unlocked));
+        lockedPanel.SetActive(!theme.unlocked);
 
         unlockedPanel.SetActive(theme.unlocked);
     }
@@ -100,7 +100,7 @@ public class ThemeStoreItem : MonoBehaviour
     {
         if (theme.unlocked) 
         {
-            Nerd.Analytics.AnalyticsManager.LogClick(("Store - " + theme.name + " Selected"));
+            Nerd.Analytics.AnalyticsManager.LogClick("Store - " + theme.name + " Selected");
             Select();
         }
 
@@ -118,13 +118,13 @@ public class ThemeStoreItem : MonoBehaviour
 
         if (theme.price > totalHops) 
         {
-            Nerd.Analytics.AnalyticsManager.LogClick(("Store - " + theme.name + " Attempted To Unlock"));
+            Nerd.Analytics.AnalyticsManager.LogClick("Store - " + theme.name + " Attempted To Unlock");
             notEnoughHopsWiggle.Wiggle();
             return;
         }
 
         theme.Unlock();
-        Nerd.Analytics.AnalyticsManager.LogClick(("Store - " + theme.name + " Unlocked"));
+        Nerd.Analytics.AnalyticsManager.LogClick("Store - " + theme.name + " Unlocked");
         // A successful unlock also selects the theme.
         Select();
     }

@@ -16,9 +16,9 @@ namespace UnityEngine.UI
         public float Offset = 0f;
 
         [SerializeField]
-        private Color32 StartColor = ((Color)new Color32(255, 255, 0, 255));
+        private Color32 StartColor = new Color32(255, 255, 0, 255);
         [SerializeField]
-        private Color32 EndColor = ((Color)new Color32(251,176,59,255));
+        private Color32 EndColor = new Color32(251,176,59,255);
 
         public override void ModifyMesh(VertexHelper helper)
         {
