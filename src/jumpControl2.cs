@@ -160,7 +160,7 @@ public class jumpControl2 : MonoBehaviour
         //turning off the collider
         GetComponent<BoxCollider2D>().enabled = false;
 
-        //the game phases were preserved
+        //the first jump starts the game
         if (!gameStart)
         {
             gameStart = true;
@@ -214,7 +214,7 @@ public class jumpControl2 : MonoBehaviour
             }
         }
 
-        //the game phases were preserved
+        //the first jump starts the game
         if (!gameStart)
         {
             gameStart = true;
@@ -248,7 +248,7 @@ public class jumpControl2 : MonoBehaviour
             JumpRight();
         }
 
-        //the game phases were preserved
+        //the first jump starts the game
         if (!gameStart)
         {
             gameStart = true;
