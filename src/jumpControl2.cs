@@ -160,7 +160,7 @@ public class jumpControl2 : MonoBehaviour
         //turning off the collider
         GetComponent<BoxCollider2D>().enabled = false;
 
-        //the first jump starts the game
+        //marking the game as started
         if (!gameStart)
         {
             gameStart = true;
@@ -214,7 +214,7 @@ public class jumpControl2 : MonoBehaviour
             }
         }
 
-        //the first jump starts the game
+        //marking the game as started
         if (!gameStart)
         {
             gameStart = true;
@@ -248,7 +248,7 @@ public class jumpControl2 : MonoBehaviour
             JumpRight();
         }
 
-        //the first jump starts the game
+        //marking the game as started
         if (!gameStart)
         {
             gameStart = true;
